@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TouchInfos {
+    public bool isTouched = false;
+    public RaycastHit hitInfo;
+    public Touch touchInfo;
+    public TouchInfos(bool b, RaycastHit h, Touch t) {
+        isTouched = b;
+        hitInfo = h;
+        touchInfo = t;
+    }
+    public TouchInfos(bool b) => isTouched = b;
+}
