@@ -15,7 +15,7 @@ public class MouseAngle : UnityEngine.MonoBehaviour
 			// Drag as a fraction of screen width; a full-width drag asks for a 360-degree turn.
 			posX = 	(newPos.x - UnityEngine.Input.mousePosition.x) / 
 				UnityEngine.Screen.width; 
-			transform.rotation = UnityEngine.Quaternion.RotateTowards(transform.rotation, UnityEngine.Quaternion.Euler(rotX,transform.rotation.y + posX * (-360),transform.rotation.z), UnityEngine.Time.deltaTime * 1000);
+			transform.rotation = UnityEngine.Quaternion.RotateTowards(transform.rotation, UnityEngine.Quaternion.Euler(rotX,transform.rotation.eulerAngles.y + posX * (-360),transform.rotation.eulerAngles.z), UnityEngine.Time.deltaTime * 1000);
 			// Moving the anchor up means each frame turns only by that frame's movement.
 			newPos = UnityEngine.Input.mousePosition;
 		}
