@@ -48,10 +48,10 @@ public static class Scenes
 		var steering = wheel.gameObject.AddComponent<TouchSteering>();
 		steering.camToUse = guiCamera;
 		var tractor = new GameObject("tractor", typeof(Rigidbody), typeof(setMass), typeof(DriveScript), typeof(hitSomething));
-		camera.focusPoint = tractor.transform;
-		steering.vehicleScript = tractor.GetComponent<DriveScript>();
-		tractor.GetComponent<setMass>().centerOfMass = Add<Transform>("centerOfMass", 0, -0.5f, 0.3f);
 		var drive = tractor.GetComponent<DriveScript>();
+		camera.focusPoint = tractor.transform;
+		steering.vehicleScript = drive;
+		tractor.GetComponent<setMass>().centerOfMass = Add<Transform>("centerOfMass", 0, -0.5f, 0.3f);
 		drive.frontLeftWheel = Add<WheelCollider>("wheelFL", -1, 0.5f, 1.5f);
 		drive.frontRightWheel = Add<WheelCollider>("wheelFR", 1, 0.5f, 1.5f);
 		Add<wheelBoardAlignment>("wheelFLMesh").CorrespondingCollider = drive.frontLeftWheel;

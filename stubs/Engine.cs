@@ -37,7 +37,7 @@ namespace UnityEngine
 			this.name = name;
 			all.Add(this);
 			transform = AddComponent<Transform>();
-			foreach (var t in types) AddComponent(t);
+			foreach (var t in types.Where(t => t != typeof(Transform))) AddComponent(t);
 		}
 		public Component AddComponent(Type type)
 		{
