@@ -201,8 +201,9 @@ namespace UnityEngine
 				{
 					float low = c.transform.position[k] - c.size[k] / 2, high = low + c.size[k], o = ray.origin[k], d = ray.direction[k];
 					if (d == 0) { if (o < low || o > high) far = -1; continue; }
-					near = Math.Max(near, Math.Min((low - o) / d, (high - o) / d));
-					far = Math.Min(far, Math.Max((low - o) / d, (high - o) / d));
+					float enter = (low - o) / d, exit = (high - o) / d;
+					near = Math.Max(near, Math.Min(enter, exit));
+					far = Math.Min(far, Math.Max(enter, exit));
 				}
 				if (near <= far && near < best) { best = near; hit = new RaycastHit { point = ray.origin + ray.direction * near, collider = c }; }
 			}
