@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -109,7 +108,7 @@ public class eventHandlerMain : MonoBehaviour
 
     public virtual void rateGameBtn()
     {
-        Application.OpenURL(RuntimeServices.op_Addition("market://details?id=", "com.example.tractor3dgraintrans"));
+        Application.OpenURL("market://details?id=" + "com.example.tractor3dgraintrans");
     }
 
     public virtual void musicBtnClick()
