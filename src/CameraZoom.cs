@@ -10,13 +10,12 @@ public class CameraZoom : UnityEngine.MonoBehaviour
 	public bool canScroll = true;
 	public virtual void  Update ()
 	{
-		var canScroller = true;
 		// zoomLimit stays between -2 and 1: one step in, two steps out from the start.
-		if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") > 0 && canScroll == canScroller && zoomLimit < 1)
+		if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") > 0 && canScroll && zoomLimit < 1)
 		{
 			camSpot.transform.position = camSpot.transform.position + 0.25F * camSpot.transform.forward; zoomLimit += 1;
 		}
-		if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") < 0 && canScroll == canScroller && zoomLimit > -2) 
+		if (UnityEngine.Input.GetAxis("Mouse ScrollWheel") < 0 && canScroll && zoomLimit > -2) 
 		{
 	   	 	camSpot.transform.position = camSpot.transform.position - 0.25F * camSpot.transform.forward; zoomLimit -= 1;
 		}
