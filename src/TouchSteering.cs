@@ -61,5 +61,4 @@ public class TouchSteering : MonoBehaviour {
         }
         return false;
     }
-    public void Main() { }
 }

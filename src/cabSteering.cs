@@ -7,5 +7,4 @@ public class cabSteering : MonoBehaviour {
     public TouchSteering wheelDegree;
     public void Start() => origRotation = transform.localRotation;
     public void Update() => transform.localRotation = origRotation * Quaternion.Euler(0, wheelDegree.normalizedTurn * 360, 0);
-    public void Main() { }
 }

@@ -8,5 +8,4 @@ public class hitSomething : MonoBehaviour {
         if (collision.gameObject.tag == "noHit") return;
         guiController.fireFailed();
     }
-    public void Main() { }
 }

@@ -5,5 +5,4 @@ using UnityEngine;
 public class setMass : MonoBehaviour {
     public Transform centerOfMass;
     public void Start() => GetComponent<Rigidbody>().centerOfMass = centerOfMass.localPosition;
-    public void Main() { }
 }

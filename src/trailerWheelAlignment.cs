@@ -10,5 +10,4 @@ public class trailerWheelAlignment : MonoBehaviour {
         transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(rotationValue, CorrespondingCollider.steerAngle, wheelRotation);
         rotationValue += CorrespondingCollider.rpm * 6 * Time.deltaTime;
     }
-    public void Main() { }
 }

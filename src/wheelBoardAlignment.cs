@@ -9,5 +9,4 @@ public class wheelBoardAlignment : MonoBehaviour {
     public void FixedUpdate() {
         transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, wheelRotation);
     }
-    public void Main() { }
 }
