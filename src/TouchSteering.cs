@@ -18,17 +18,17 @@ public class TouchSteering : MonoBehaviour {
         InvokeRepeating("RotateWheelIfTouched", 0.1f, 1f / 30);
     }
     public void RotateWheelIfTouched() {
-        RaycastHit hit; hit = new RaycastHit();
+        RaycastHit hit;
         var check = isGameObjectTouched(name);
         if (check.isTouched) {
             hit = check.hitInfo;
             if (Vector3.Distance(hit.point, myTransform.position) <= 0.02f) return;
             float tempAngle = 0.0f;
             if (firstAngle == 0) {
-                firstAngle = Mathf.Atan2(hit.point.x - myTransform.position.x, hit.point.y - myTransform.position.y) * 57.29578f;
+                firstAngle = Mathf.Atan2(hit.point.x - myTransform.position.x, hit.point.y - myTransform.position.y) * Mathf.Rad2Deg;
                 previousAngle = (360 + firstAngle) % 360;
             } else {
-                tempAngle = (360 + Mathf.Atan2(hit.point.x - myTransform.position.x, hit.point.y - myTransform.position.y) * 57.29578f) % 360;
+                tempAngle = (360 + Mathf.Atan2(hit.point.x - myTransform.position.x, hit.point.y - myTransform.position.y) * Mathf.Rad2Deg) % 360;
                 if (Mathf.Abs(tempAngle - previousAngle) <= 300) angleSum += tempAngle - previousAngle; else if (tempAngle - previousAngle >= 0) angleSum += tempAngle - (360 + previousAngle); else angleSum += 360 + tempAngle - previousAngle;
                 angleSum = Mathf.Clamp(angleSum, -MAX_ROTATION, MAX_ROTATION);
                 previousAngle = tempAngle;
@@ -44,11 +44,9 @@ public class TouchSteering : MonoBehaviour {
         myTransform.eulerAngles = new Vector3(0, 0, -angleSum);
     }
     public virtual TouchInfos isGameObjectTouched(string objName) {
-        Vector2 position; Ray ray; RaycastHit hit;
+        Ray ray; RaycastHit hit;
         foreach (Touch touch in Input.touches) {
-            position = touch.position;
-            ray = camToUse.ScreenPointToRay(position);
-            hit = new RaycastHit();
+            ray = camToUse.ScreenPointToRay(touch.position);
             if (Physics.Raycast(ray, out hit)) if (hit.collider.gameObject.name == objName) return new TouchInfos(true, hit, touch);
         }
         return new TouchInfos(false);
@@ -56,7 +54,7 @@ public class TouchSteering : MonoBehaviour {
     public bool checkTouch(Vector2 position) {
         foreach (Touch touch in Input.touches) {
             Ray ray = camToUse.ScreenPointToRay(position);
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
             if (Physics.Raycast(ray, out hit)) return true;
         }
         return false;
