@@ -4,9 +4,9 @@ using UnityEngine;
 [Serializable]
 public class wheelBoardAlignment : MonoBehaviour {
     public WheelCollider CorrespondingCollider;
-    private float RotationValue = 0.0f;
+    private float rotationValue = 0.0f;
     private int wheelRotation = 0;
     public void FixedUpdate() {
-        transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, wheelRotation);
+        transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(rotationValue, CorrespondingCollider.steerAngle, wheelRotation);
     }
 }
