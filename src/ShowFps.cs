@@ -14,7 +14,7 @@ public class ShowFps : UnityEngine.MonoBehaviour
 	public virtual  void OnDisable ()
 	{
 		// Destroys the hidden display object so it does not outlive this component.
-		if (!!gui)
+		if (gui)
 		{
 			UnityEngine.Object.DestroyImmediate(gui.gameObject);
 		}
@@ -24,15 +24,14 @@ public class ShowFps : UnityEngine.MonoBehaviour
 		frames++;
 		var timeNow = UnityEngine.Time.realtimeSinceStartup;
 		// Uses unscaled real time and updates once per updateInterval or more.
-		if (!(timeNow <= lastInterval + updateInterval))
+		if (timeNow > lastInterval + updateInterval)
 		{
 			if (!gui)
 			{
-				UnityEngine.GameObject go;
-				go = new UnityEngine.GameObject("FPS Display", new System.Type[] { typeof(UnityEngine.GUIText) });
+				var go = new UnityEngine.GameObject("FPS Display", typeof(UnityEngine.GUIText));
 				// Hidden and never saved, so the object never shows in the hierarchy or the scene
 				// file.
-				go.hideFlags = (UnityEngine.HideFlags.DontSave | UnityEngine.HideFlags.HideInHierarchy | UnityEngine.HideFlags.NotEditable);
+				go.hideFlags = UnityEngine.HideFlags.DontSave | UnityEngine.HideFlags.HideInHierarchy | UnityEngine.HideFlags.NotEditable;
 				go.transform.position = new UnityEngine.Vector3(0, 0, 0);
 				gui = go.GetComponent<UnityEngine.GUIText>();
 				gui.pixelOffset = new UnityEngine.Vector2(5, 55);
@@ -41,7 +40,7 @@ public class ShowFps : UnityEngine.MonoBehaviour
 			var fps = (float)(frames / (timeNow - lastInterval));
 			// Max prevents dividing by zero.
 			var ms = 1000F / UnityEngine.Mathf.Max(fps, 0.00001F);
-			gui.text = (ms.ToString("f1") + "ms " + fps.ToString("f2") + "FPS");
+			gui.text = ms.ToString("f1") + "ms " + fps.ToString("f2") + "FPS";
 			frames = 0;
 			lastInterval = timeNow;
 		}

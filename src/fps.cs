@@ -22,7 +22,7 @@ public class fps : UnityEngine.MonoBehaviour
 		// Adds timeScale divided by frame time; with timeScale 1 and 0.02 s frames that is 50.
 		accum += UnityEngine.Time.timeScale / UnityEngine.Time.deltaTime;
 		++frames;
-		if (!(timeleft > 0.0))
+		if (timeleft <= 0.0)
 		{
 			GetComponent<UnityEngine.GUIText>().text = "%:" + (accum / frames).ToString("f2");
 			timeleft = updateInterval;
